@@ -25,8 +25,6 @@ namespace SecuritySystem
         /// </summary>
         public MainFrm()
         {
-            InitializeComponent();        
-            
             if (Settings.LPTOneIsInUse == false && 
                 Settings.LPTTwoIsInUse == false)
             {
@@ -60,6 +58,9 @@ namespace SecuritySystem
                 }
                 catch (LPTPortAlreadyInUseException) { }
             }
+
+            //The settings key exists now, so Resize and LocationChanged can save to it.
+            InitializeComponent();
 
             //Apply event settings from configuration file.
             Location = Settings.Location;

@@ -174,7 +174,7 @@ namespace SecuritySystem
 		{
 			bool objectIsInAlarm = false;
 			foreach (ProtectedObject protectedObject in ProtectedObjectsList)
-				if (protectedObject.SecurityState == ProtectedObject.SecurityStates.Emergency)
+				if (protectedObject.SecurityState == ProtectedObject.SecurityStates.Alarm)
 					objectIsInAlarm = true;
 			bool playSound = false;
 			if (SoundState == SoundStates.On && objectIsInAlarm == true)
@@ -216,7 +216,7 @@ namespace SecuritySystem
 			lighting = !lighting;
 			bool objectIsInAlarm = false;
 			foreach (ProtectedObject protectedObject in ProtectedObjectsList)
-				if (protectedObject.SecurityState == ProtectedObject.SecurityStates.Emergency)
+				if (protectedObject.SecurityState == ProtectedObject.SecurityStates.Alarm)
 					objectIsInAlarm = true;
 			if (TrayIcon != null)
 			{
@@ -254,7 +254,7 @@ namespace SecuritySystem
 			{
 				foreach (ProtectedObject protectedObject in ProtectedObjectsList)
 				{
-					if (protectedObject.SecurityState == ProtectedObject.SecurityStates.Emergency)
+					if (protectedObject.SecurityState == ProtectedObject.SecurityStates.Alarm)
 					{
 						((SplitterPanel)parent).ScrollControlIntoView(protectedObject);
 						ProtectedObjectsList.Remove(protectedObject);
@@ -344,7 +344,7 @@ namespace SecuritySystem
 			
 			int alarmsCount = 0;
 			foreach (ProtectedObject protectedObject in ProtectedObjectsList)
-				if (protectedObject.SecurityState == ProtectedObject.SecurityStates.Emergency)
+				if (protectedObject.SecurityState == ProtectedObject.SecurityStates.Alarm)
 					alarmsCount++;
 			alarmsTextToolStripStatusLabel.Text = alarmsCount.ToString();
 			alarmsLabelToolStripStatusLabel.Visible = true;

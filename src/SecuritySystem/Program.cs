@@ -19,7 +19,7 @@ namespace SecuritySystem
 			RegistrationCore registrationCore = new RegistrationCore(GetAssemblyInfo.AssemblyTitle,
 			                                                         14,
 			                                                         "http://updates.example/security_system_update.xml");
-			if (registrationCore.PassOrExit() == RegistrationCore.PassStates.Passed)
+			if (registrationCore.PassOrExit() == RegistrationCore.SelectorStates.Pass)
 				Application.Run(new MainFrm());
 		}
 	}

@@ -199,7 +199,7 @@ namespace SecuritySystem
 			Image image = null;
 			if (this.CurrentPin != null)
 			{
-				if (this.CurrentPin.UseState == ParallelPort.UseStates.Input)
+				if (this.CurrentPin.UseState == Pin.UseStates.InUse)
 				{
 					if (this.ActivityState == ActivityStates.Enabled)
 					{
@@ -338,7 +338,7 @@ namespace SecuritySystem
 		/// </summary>
 		private void eventTimer_Tick(object sender, EventArgs e)
 		{
-			if ((this.CurrentPin != null) && (this.CurrentPin.UseState == ParallelPort.UseStates.Input))
+			if ((this.CurrentPin != null) && (this.CurrentPin.UseState == Pin.UseStates.InUse))
 			{
 				switch (this.EventState)
 				{
