@@ -395,7 +395,9 @@ namespace SecuritySystem
                      * 
                      * refer to page 305 of http://books.google.co.kr/books?id=ZsmF3VQB_JwC&pg=PA301&lpg=PA301&dq=can+read+the+data+bits+back+without+altering+the+values&source=bl&ots=SySeaGItFO&sig=RjUUCgKFZ2JL20210c8EwPveDuU&hl=ko&ei=gsJATIGlKo3RcOD-uaQI&sa=X&oi=book_result&ct=result&resnum=1&sqi=2&ved=0CBkQ6AEwAA#v=onepage&q=can%20read%20the%20data%20bits%20back%20without%20altering%20the%20values&f=false
                      */
-                    Out32((short)port, 255);
+                    // Only in Read mode: in Write mode the register holds the written pins.
+                    if (Mode == Modes.Read)
+                        Out32((short)port, 255);
                     // Reading requires the port to be open; a closed port throws instead of
                     // returning a stale byte.
                     return (byte)Inp32((short)port);
@@ -413,9 +415,8 @@ namespace SecuritySystem
                     if (Mode == Modes.Write)
                     {
                         // In Write mode each Pin02 to Pin09 setter does read, modify and write
-                        // through this property. The read in the getter first writes 255 to the
-                        // data register, so the other data bits are set to 1 before the masked
-                        // value is written back.
+                        // through this property. The getter reads the byte last written, so the
+                        // other data bits keep their values when the masked value is written back.
                         Out32((short)port, (byte)value);
                     }
                     else
@@ -1057,8 +1058,7 @@ namespace SecuritySystem
                     {
                         if (pinStateChanged != null)
                         {
-                            // Every event reports LPT1 whatever port this instance wraps.
-                            PinStateChangedEventArgs e = new PinStateChangedEventArgs(Ports.LPT1, ReadablePins.Pin02,
+                            PinStateChangedEventArgs e = new PinStateChangedEventArgs(port, ReadablePins.Pin02,
                                                                                                   currentPotentials[(int)ReadablePins.Pin02]);
                             pinStateChanged(this, e);
                         }
@@ -1067,7 +1067,7 @@ namespace SecuritySystem
                         // three data bits raises it three times with the same byte.
                         if (dataByteStateChanged != null)
                         {
-                            DataByteStateChangedEventArgs e = new DataByteStateChangedEventArgs(Ports.LPT1, currentDataByte);
+                            DataByteStateChangedEventArgs e = new DataByteStateChangedEventArgs(port, currentDataByte);
                             dataByteStateChanged(this, e);
                         }
                     }
@@ -1075,14 +1075,14 @@ namespace SecuritySystem
                     {
                         if (pinStateChanged != null)
                         {
-                            PinStateChangedEventArgs e = new PinStateChangedEventArgs(Ports.LPT1, ReadablePins.Pin03,
+                            PinStateChangedEventArgs e = new PinStateChangedEventArgs(port, ReadablePins.Pin03,
                                                                                                   currentPotentials[(int)ReadablePins.Pin03]);
                             pinStateChanged(this, e);
                         }
 
                         if (dataByteStateChanged != null)
                         {
-                            DataByteStateChangedEventArgs e = new DataByteStateChangedEventArgs(Ports.LPT1, currentDataByte);
+                            DataByteStateChangedEventArgs e = new DataByteStateChangedEventArgs(port, currentDataByte);
                             dataByteStateChanged(this, e);
                         }
                     }
@@ -1090,14 +1090,14 @@ namespace SecuritySystem
                     {
                         if (pinStateChanged != null)
                         {
-                            PinStateChangedEventArgs e = new PinStateChangedEventArgs(Ports.LPT1, ReadablePins.Pin04,
+                            PinStateChangedEventArgs e = new PinStateChangedEventArgs(port, ReadablePins.Pin04,
                                                                                                   currentPotentials[(int)ReadablePins.Pin04]);
                             pinStateChanged(this, e);
                         }
 
                         if (dataByteStateChanged != null)
                         {
-                            DataByteStateChangedEventArgs e = new DataByteStateChangedEventArgs(Ports.LPT1, currentDataByte);
+                            DataByteStateChangedEventArgs e = new DataByteStateChangedEventArgs(port, currentDataByte);
                             dataByteStateChanged(this, e);
                         }
                     }
@@ -1105,14 +1105,14 @@ namespace SecuritySystem
                     {
                         if (pinStateChanged != null)
                         {
-                            PinStateChangedEventArgs e = new PinStateChangedEventArgs(Ports.LPT1, ReadablePins.Pin05,
+                            PinStateChangedEventArgs e = new PinStateChangedEventArgs(port, ReadablePins.Pin05,
                                                                                                   currentPotentials[(int)ReadablePins.Pin05]);
                             pinStateChanged(this, e);
                         }
 
                         if (dataByteStateChanged != null)
                         {
-                            DataByteStateChangedEventArgs e = new DataByteStateChangedEventArgs(Ports.LPT1, currentDataByte);
+                            DataByteStateChangedEventArgs e = new DataByteStateChangedEventArgs(port, currentDataByte);
                             dataByteStateChanged(this, e);
                         }
                     }
@@ -1120,14 +1120,14 @@ namespace SecuritySystem
                     {
                         if (pinStateChanged != null)
                         {
-                            PinStateChangedEventArgs e = new PinStateChangedEventArgs(Ports.LPT1, ReadablePins.Pin06,
+                            PinStateChangedEventArgs e = new PinStateChangedEventArgs(port, ReadablePins.Pin06,
                                                                                                   currentPotentials[(int)ReadablePins.Pin06]);
                             pinStateChanged(this, e);
                         }
 
                         if (dataByteStateChanged != null)
                         {
-                            DataByteStateChangedEventArgs e = new DataByteStateChangedEventArgs(Ports.LPT1, currentDataByte);
+                            DataByteStateChangedEventArgs e = new DataByteStateChangedEventArgs(port, currentDataByte);
                             dataByteStateChanged(this, e);
                         }
                     }
@@ -1135,14 +1135,14 @@ namespace SecuritySystem
                     {
                         if (pinStateChanged != null)
                         {
-                            PinStateChangedEventArgs e = new PinStateChangedEventArgs(Ports.LPT1, ReadablePins.Pin07,
+                            PinStateChangedEventArgs e = new PinStateChangedEventArgs(port, ReadablePins.Pin07,
                                                                                                   currentPotentials[(int)ReadablePins.Pin07]);
                             pinStateChanged(this, e);
                         }
 
                         if (dataByteStateChanged != null)
                         {
-                            DataByteStateChangedEventArgs e = new DataByteStateChangedEventArgs(Ports.LPT1, currentDataByte);
+                            DataByteStateChangedEventArgs e = new DataByteStateChangedEventArgs(port, currentDataByte);
                             dataByteStateChanged(this, e);
                         }
                     }
@@ -1150,14 +1150,14 @@ namespace SecuritySystem
                     {
                         if (pinStateChanged != null)
                         {
-                            PinStateChangedEventArgs e = new PinStateChangedEventArgs(Ports.LPT1, ReadablePins.Pin08,
+                            PinStateChangedEventArgs e = new PinStateChangedEventArgs(port, ReadablePins.Pin08,
                                                                                                   currentPotentials[(int)ReadablePins.Pin08]);
                             pinStateChanged(this, e);
                         }
 
                         if (dataByteStateChanged != null)
                         {
-                            DataByteStateChangedEventArgs e = new DataByteStateChangedEventArgs(Ports.LPT1, currentDataByte);
+                            DataByteStateChangedEventArgs e = new DataByteStateChangedEventArgs(port, currentDataByte);
                             dataByteStateChanged(this, e);
                         }
                     }
@@ -1165,14 +1165,14 @@ namespace SecuritySystem
                     {
                         if (pinStateChanged != null)
                         {
-                            PinStateChangedEventArgs e = new PinStateChangedEventArgs(Ports.LPT1, ReadablePins.Pin09,
+                            PinStateChangedEventArgs e = new PinStateChangedEventArgs(port, ReadablePins.Pin09,
                                                                                                   currentPotentials[(int)ReadablePins.Pin09]);
                             pinStateChanged(this, e);
                         }
 
                         if (dataByteStateChanged != null)
                         {
-                            DataByteStateChangedEventArgs e = new DataByteStateChangedEventArgs(Ports.LPT1, currentDataByte);
+                            DataByteStateChangedEventArgs e = new DataByteStateChangedEventArgs(port, currentDataByte);
                             dataByteStateChanged(this, e);
                         }
                     }
@@ -1197,14 +1197,14 @@ namespace SecuritySystem
                     {
                         if (pinStateChanged != null)
                         {
-                            PinStateChangedEventArgs e = new PinStateChangedEventArgs(Ports.LPT1, ReadablePins.Pin10,
+                            PinStateChangedEventArgs e = new PinStateChangedEventArgs(port, ReadablePins.Pin10,
                                                                                                   currentPotentials[(int)ReadablePins.Pin10]);
                             pinStateChanged(this, e);
                         }
 
                         if (dataByteStateChanged != null)
                         {
-                            DataByteStateChangedEventArgs e = new DataByteStateChangedEventArgs(Ports.LPT1, currentDataByte);
+                            DataByteStateChangedEventArgs e = new DataByteStateChangedEventArgs(port, currentDataByte);
                             dataByteStateChanged(this, e);
                         }
                     }
@@ -1212,14 +1212,14 @@ namespace SecuritySystem
                     {
                         if (pinStateChanged != null)
                         {
-                            PinStateChangedEventArgs e = new PinStateChangedEventArgs(Ports.LPT1, ReadablePins.Pin11,
+                            PinStateChangedEventArgs e = new PinStateChangedEventArgs(port, ReadablePins.Pin11,
                                                                                                   currentPotentials[(int)ReadablePins.Pin11]);
                             pinStateChanged(this, e);
                         }
 
                         if (dataByteStateChanged != null)
                         {
-                            DataByteStateChangedEventArgs e = new DataByteStateChangedEventArgs(Ports.LPT1, currentDataByte);
+                            DataByteStateChangedEventArgs e = new DataByteStateChangedEventArgs(port, currentDataByte);
                             dataByteStateChanged(this, e);
                         }
                     }
@@ -1227,14 +1227,14 @@ namespace SecuritySystem
                     {
                         if (pinStateChanged != null)
                         {
-                            PinStateChangedEventArgs e = new PinStateChangedEventArgs(Ports.LPT1, ReadablePins.Pin12,
+                            PinStateChangedEventArgs e = new PinStateChangedEventArgs(port, ReadablePins.Pin12,
                                                                                                   currentPotentials[(int)ReadablePins.Pin12]);
                             pinStateChanged(this, e);
                         }
 
                         if (dataByteStateChanged != null)
                         {
-                            DataByteStateChangedEventArgs e = new DataByteStateChangedEventArgs(Ports.LPT1, currentDataByte);
+                            DataByteStateChangedEventArgs e = new DataByteStateChangedEventArgs(port, currentDataByte);
                             dataByteStateChanged(this, e);
                         }
                     }
@@ -1242,14 +1242,14 @@ namespace SecuritySystem
                     {
                         if (pinStateChanged != null)
                         {
-                            PinStateChangedEventArgs e = new PinStateChangedEventArgs(Ports.LPT1, ReadablePins.Pin13,
+                            PinStateChangedEventArgs e = new PinStateChangedEventArgs(port, ReadablePins.Pin13,
                                                                                                   currentPotentials[(int)ReadablePins.Pin13]);
                             pinStateChanged(this, e);
                         }
 
                         if (dataByteStateChanged != null)
                         {
-                            DataByteStateChangedEventArgs e = new DataByteStateChangedEventArgs(Ports.LPT1, currentDataByte);
+                            DataByteStateChangedEventArgs e = new DataByteStateChangedEventArgs(port, currentDataByte);
                             dataByteStateChanged(this, e);
                         }
                     }
@@ -1258,14 +1258,14 @@ namespace SecuritySystem
                     {
                         if (pinStateChanged != null)
                         {
-                            PinStateChangedEventArgs e = new PinStateChangedEventArgs(Ports.LPT1, ReadablePins.Pin15,
+                            PinStateChangedEventArgs e = new PinStateChangedEventArgs(port, ReadablePins.Pin15,
                                                                                                   currentPotentials[(int)ReadablePins.Pin15]);
                             pinStateChanged(this, e);
                         }
 
                         if (dataByteStateChanged != null)
                         {
-                            DataByteStateChangedEventArgs e = new DataByteStateChangedEventArgs(Ports.LPT1, currentDataByte);
+                            DataByteStateChangedEventArgs e = new DataByteStateChangedEventArgs(port, currentDataByte);
                             dataByteStateChanged(this, e);
                         }
                     }
