@@ -41,15 +41,37 @@ namespace SecuritySystem.Tests
                 form.VisibleChanged += hidden;
                 FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                 seen.Add(form.Text + (text != null ? ": " + text.GetValue(form) : ""));
-                if (queue.Count > 0)
-                    queue.Dequeue()(form);
-                else
-                    form.Close();
+                // Posted, not run in the tick: a timer does not tick again while its handler runs,
+                // and a step may open the next dialog.
+                Action<Form> step = queue.Count > 0 ? queue.Dequeue() : f => f.Close();
+                form.BeginInvoke(step, form);
             };
             timer.Start();
             try { action(); }
             finally { timer.Dispose(); }
             return seen;
+        }
+
+        /// <summary>
+        /// A step that types a path into a file dialog and presses Open or Save.
+        /// </summary>
+        public static Action<Form> ChooseFile(string path)
+        {
+            return f =>
+            {
+                All(f).OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                Click(f, All(f).Any(b => b.Text == "Save") ? "Save" : "Open");
+            };
+        }
+
+        /// <summary>
+        /// Sets the levels that the scio stand-in reads, as lines "ADDRESS VALUE".
+        /// </summary>
+        public static void Inputs(string lines)
+        {
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "scio-inputs-tests");
+            Environment.SetEnvironmentVariable("SCIO_INPUTS", path);
+            System.IO.File.WriteAllText(path, lines);
         }
 
         public static T Find<T>(Control parent, string name) where T : Control
@@ -115,6 +137,9 @@ namespace SecuritySystem.Tests
         /// </summary>
         public static MainFrm OpenMainWindow(params Action<Form>[] steps)
         {
+            if (steps.Length == 0 && !Settings.LPTOneIsInUse)
+                Settings.LPTOneIsInUse = true;
+            Inputs("");
             RegistrationCore.SelectorStates state = RegistrationCore.SelectorStates.Exit;
             Answer(() => state = new RegistrationCore(TrialName, 14, "").PassOrExit(), f => Click(f, "Try"));
             Assert.Equal(RegistrationCore.SelectorStates.Pass, state);
