@@ -71,7 +71,12 @@ namespace SecuritySystem.Tests
         {
             string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "scio-inputs-tests");
             Environment.SetEnvironmentVariable("SCIO_INPUTS", path);
-            System.IO.File.WriteAllText(path, lines);
+            // Written beside and renamed over, so the stand-in never reads half a file.
+            System.IO.File.WriteAllText(path + ".new", lines);
+            if (System.IO.File.Exists(path))
+                System.IO.File.Replace(path + ".new", path, null);
+            else
+                System.IO.File.Move(path + ".new", path);
         }
 
         public static T Find<T>(Control parent, string name) where T : Control
@@ -79,9 +84,14 @@ namespace SecuritySystem.Tests
             return (T)parent.Controls.Find(name, true).Single();
         }
 
+        public static Button ButtonOf(Form form, string buttonText)
+        {
+            return All(form).OfType<Button>().Single(b => b.Text == buttonText);
+        }
+
         public static void Click(Form form, string buttonText)
         {
-            All(form).OfType<Button>().Single(b => b.Text == buttonText).PerformClick();
+            ButtonOf(form, buttonText).PerformClick();
         }
 
         static IEnumerable<Control> All(Control parent)
