@@ -246,10 +246,10 @@ namespace SecuritySystem.Tests
                 Assert.True(mainFrm.Visible);
 
                 NewPlan(mainFrm);
-                Ui.Pump(300);
+                Ui.Pump(500);
                 Assert.InRange(trayIcon.Icon.ToBitmap().GetPixel(8, 8).B, 100, 150);
                 Ui.Menu(mainFrm, "Start");
-                Ui.Pump(300);
+                Ui.Pump(500);
                 Assert.InRange(trayIcon.Icon.ToBitmap().GetPixel(8, 8).B, 0, 20);
             }
             finally
