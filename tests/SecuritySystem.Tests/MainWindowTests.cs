@@ -9,11 +9,6 @@ namespace SecuritySystem.Tests
 {
     public class MainWindowTests
     {
-        static ToolStripMenuItem MarkerMenu(ProtectedObject protectedObject, string text)
-        {
-            return protectedObject.ContextMenuStrip.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == text);
-        }
-
         /// <summary>
         /// A step that fills ProtectedObjectEdit and presses OK.
         /// </summary>
@@ -27,12 +22,6 @@ namespace SecuritySystem.Tests
                 Ui.Find<ComboBox>(f, "pinComboBox").SelectedIndex = pinIndex;
                 Ui.Click(f, "OK");
             };
-        }
-
-        static Plan NewPlan(MainFrm mainFrm)
-        {
-            Ui.Menu(mainFrm, "File", "New Plan");
-            return Ui.Field<Plan>(mainFrm, "plan");
         }
 
         [Fact]
@@ -53,7 +42,7 @@ namespace SecuritySystem.Tests
                 Assert.Equal("Plan is not loaded", Ui.Field<ToolStripStatusLabel>(mainFrm, "statusTextToolStripStatusLabel").Text);
                 Assert.False(Ui.Field<ToolStripMenuItem>(mainFrm, "startToolStripMenuItem").Enabled);
 
-                Plan plan = NewPlan(mainFrm);
+                Plan plan = Ui.NewPlan(mainFrm);
                 Ui.Answer(() => Ui.Menu(mainFrm, "Options", "LPT Ports Settings"), f =>
                 {
                     Assert.True(Ui.Find<CheckBox>(f, "lptOneCheckBox").Checked);
@@ -93,7 +82,7 @@ namespace SecuritySystem.Tests
                 Assert.Equal(mainFrm.Size, Settings.Size);
                 Assert.False(mainFrm.TopMost);
                 Assert.False(Ui.Field<ToolStripMenuItem>(mainFrm, "alarmSoundOnToolStripMenuItem").Checked);
-                Plan plan = NewPlan(mainFrm);
+                Plan plan = Ui.NewPlan(mainFrm);
                 Assert.Equal(Plan.SoundStates.Off, plan.SoundState);
                 Assert.False(plan.UseLogFile);
 
@@ -120,7 +109,7 @@ namespace SecuritySystem.Tests
             MainFrm mainFrm = Ui.OpenMainWindow();
             try
             {
-                Plan plan = NewPlan(mainFrm);
+                Plan plan = Ui.NewPlan(mainFrm);
                 Assert.True(Ui.Pump(1000, () => Ui.Field<ToolStripStatusLabel>(mainFrm, "statusTextToolStripStatusLabel").Text == "Plan is stopped"));
                 Assert.True(Ui.Field<ToolStripMenuItem>(mainFrm, "startToolStripMenuItem").Enabled);
                 Assert.Contains(plan, Ui.Field<SplitContainer>(mainFrm, "mainSplitContainer").Panel1.Controls.Cast<Control>());
@@ -134,7 +123,7 @@ namespace SecuritySystem.Tests
                 Assert.Equal(Pin.PCPins.LPT1_Pin02, door.CurrentPin.PCPin);
                 Assert.DoesNotContain(plan.PinsList, p => p.PCPin == Pin.PCPins.LPT1_Pin02);
 
-                Ui.Answer(() => MarkerMenu(door, "Edit").PerformClick(), Edit("Door", 1));
+                Ui.Answer(() => Ui.MarkerMenu(door, "Edit").PerformClick(), Edit("Door", 1));
                 Assert.Equal(Pin.PCPins.LPT1_Pin03, door.CurrentPin.PCPin);
                 Assert.Contains(plan.PinsList, p => p.PCPin == Pin.PCPins.LPT1_Pin02);
                 Assert.DoesNotContain(plan.PinsList, p => p.PCPin == Pin.PCPins.LPT1_Pin03);
@@ -143,7 +132,7 @@ namespace SecuritySystem.Tests
                 Assert.Single(plan.ProtectedObjectsList);
                 Assert.Equal(25, plan.PinsList.Count);
 
-                MarkerMenu(door, "Remove").PerformClick();
+                Ui.MarkerMenu(door, "Remove").PerformClick();
                 Assert.Empty(plan.ProtectedObjectsList);
                 Assert.Equal(26, plan.PinsList.Count);
                 Assert.True(door.IsDisposed);
@@ -170,7 +159,7 @@ namespace SecuritySystem.Tests
             MainFrm mainFrm = Ui.OpenMainWindow();
             try
             {
-                Plan plan = NewPlan(mainFrm);
+                Plan plan = Ui.NewPlan(mainFrm);
                 Ui.Answer(() => Ui.Menu(mainFrm, "File", "Load Picture For This Plan"), Ui.ChooseFile(picture));
                 Assert.Equal(new Size(200, 100), plan.Size);
                 Panel panel = Ui.Field<SplitContainer>(mainFrm, "mainSplitContainer").Panel1;
@@ -193,7 +182,7 @@ namespace SecuritySystem.Tests
             MainFrm mainFrm = Ui.OpenMainWindow();
             try
             {
-                Plan plan = NewPlan(mainFrm);
+                Plan plan = Ui.NewPlan(mainFrm);
                 plan.Image = new Bitmap(120, 80);
                 plan.EventsLogFile = "events.log";
                 Ui.Answer(() => plan.ContextMenuStrip.Items[0].PerformClick(), Edit("Window", 4));
@@ -201,7 +190,7 @@ namespace SecuritySystem.Tests
                 window.EventState = ProtectedObject.EventStates.DisconnectedOr5V;
                 window.TimeDelay = 7;
                 window.Location = new Point(30, 20);
-                MarkerMenu(window, "Disable").PerformClick();
+                Ui.MarkerMenu(window, "Disable").PerformClick();
                 Ui.Answer(() => Ui.Menu(mainFrm, "File", "Save Plan"), Ui.ChooseFile(planFile));
                 Assert.True(File.Exists(planFile));
 
@@ -245,7 +234,7 @@ namespace SecuritySystem.Tests
                     .Invoke(mainFrm, new object[] { trayIcon, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
                 Assert.True(mainFrm.Visible);
 
-                NewPlan(mainFrm);
+                Ui.NewPlan(mainFrm);
                 Ui.Pump(500);
                 Assert.InRange(trayIcon.Icon.ToBitmap().GetPixel(8, 8).B, 100, 150);
                 Ui.Menu(mainFrm, "Start");

@@ -95,8 +95,7 @@ namespace SecuritySystem.Tests
                     Ui.Click(f, "OK");
                 });
                 Assert.Equal("localhost plan@localhost guard@localhost", Settings.EmailSMTP + " " + Settings.EmailFrom + " " + Settings.EmailTo);
-                Ui.Menu(mainFrm, "File", "New Plan");
-                Plan plan = Ui.Field<Plan>(mainFrm, "plan");
+                Plan plan = Ui.NewPlan(mainFrm);
                 Ui.Answer(() => Ui.Menu(mainFrm, "File", "Set Events Log File For This Plan"), Ui.ChooseFile(log));
                 var seen = Ui.Answer(() => Ui.Menu(mainFrm, "File", "Show Events Log File For This Plan"), f => f.Close());
                 Assert.Equal("Warning: Log file was not created because there were no alarms.", seen.Single());
@@ -116,7 +115,7 @@ namespace SecuritySystem.Tests
                 Assert.True(Ui.Field<bool>(plan, "isPlaying"));
 
                 Ui.Inputs("");
-                door.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "Acknowledge").PerformClick();
+                Ui.MarkerMenu(door, "Acknowledge").PerformClick();
                 Ui.Pump(300);
                 Assert.Equal(ProtectedObject.SecurityStates.NoAlarm, door.SecurityState);
                 Assert.False(Ui.Field<bool>(plan, "isPlaying"));
@@ -141,8 +140,7 @@ namespace SecuritySystem.Tests
             MainFrm mainFrm = Ui.OpenMainWindow();
             try
             {
-                Ui.Menu(mainFrm, "File", "New Plan");
-                Plan plan = Ui.Field<Plan>(mainFrm, "plan");
+                Plan plan = Ui.NewPlan(mainFrm);
                 Func<Pin.PCPins, ProtectedObject.EventStates, ProtectedObject.ActivityStates, int, ProtectedObject> add =
                     (pin, eventState, activityState, delay) => new ProtectedObject(plan, pin.ToString(), "", "", new Pin(pin, plan), eventState, activityState, delay, Point.Empty);
                 ProtectedObject onHi = add(Pin.PCPins.LPT1_Pin02, ProtectedObject.EventStates.DisconnectedOr5V, ProtectedObject.ActivityStates.Enabled, 0);

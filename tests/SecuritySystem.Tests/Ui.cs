@@ -120,6 +120,23 @@ namespace SecuritySystem.Tests
             return item;
         }
 
+        /// <summary>
+        /// File -> New Plan; returns the plan the window now shows.
+        /// </summary>
+        public static Plan NewPlan(MainFrm mainFrm)
+        {
+            Menu(mainFrm, "File", "New Plan");
+            return Field<Plan>(mainFrm, "plan");
+        }
+
+        /// <summary>
+        /// An item of a protected object's (marker's) context menu by its text.
+        /// </summary>
+        public static ToolStripMenuItem MarkerMenu(ProtectedObject protectedObject, string text)
+        {
+            return protectedObject.ContextMenuStrip.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == text);
+        }
+
         public static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
