@@ -59,12 +59,15 @@ namespace SecuritySystem
                 catch (LPTPortAlreadyInUseException) { }
             }
 
-            //The settings key exists now, so Resize and LocationChanged can save to it.
+            //Read the window's settings first: InitializeComponent raises Resize,
+            //which saves over them.
+            Point location = Settings.Location;
+            Size size = Settings.Size;
             InitializeComponent();
 
             //Apply event settings from configuration file.
-            Location = Settings.Location;
-            Size = Settings.Size;
+            Location = location;
+            Size = size;
             TopMost = alwaysOnTopToolStripMenuItem.Checked = Settings.AlwaysOnTop;
             alarmSoundOnToolStripMenuItem.Checked = Settings.AlarmSoundOn;
             useLogFileToolStripMenuItem.Checked = Settings.UseLogFile;

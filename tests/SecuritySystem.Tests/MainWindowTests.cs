@@ -78,8 +78,7 @@ namespace SecuritySystem.Tests
             try
             {
                 Assert.Equal(new Point(40, 30), mainFrm.Location);
-                // Mono scales the form to its font when it is shown, and the scaled size is saved.
-                Assert.Equal(mainFrm.Size, Settings.Size);
+                Assert.Equal(new Size(640, 480), mainFrm.Size);
                 Assert.False(mainFrm.TopMost);
                 Assert.False(Ui.Field<ToolStripMenuItem>(mainFrm, "alarmSoundOnToolStripMenuItem").Checked);
                 Plan plan = Ui.NewPlan(mainFrm);
