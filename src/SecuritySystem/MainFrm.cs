@@ -67,7 +67,7 @@ namespace SecuritySystem
 
             //Apply event settings from configuration file.
             Location = location;
-            Size = size;
+            if (!size.IsEmpty) Size = size;
             TopMost = alwaysOnTopToolStripMenuItem.Checked = Settings.AlwaysOnTop;
             alarmSoundOnToolStripMenuItem.Checked = Settings.AlarmSoundOn;
             useLogFileToolStripMenuItem.Checked = Settings.UseLogFile;

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using Xunit;
 
 namespace SecuritySystem.Tests
@@ -30,9 +31,15 @@ namespace SecuritySystem.Tests
             bool unused = Settings.LPTOneIsInUse;
             Settings.LPTOneIsInUse = false;
             Settings.LPTTwoIsInUse = false;
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(@"Software\" + GetAssemblyInfo.AssemblyCompany + @"\" + GetAssemblyInfo.AssemblyProduct, true))
+            {
+                key.DeleteValue("Width", false);
+                key.DeleteValue("Height", false);
+            }
             MainFrm mainFrm = Ui.OpenMainWindow(f => { Ui.Find<CheckBox>(f, "lptOneCheckBox").Checked = true; Ui.Click(f, "OK"); });
             try
             {
+                Assert.True(mainFrm.Width >= mainFrm.MinimumSize.Width && mainFrm.Height >= mainFrm.MinimumSize.Height);
                 Assert.True(Settings.LPTOneIsInUse);
                 Assert.False(Settings.LPTTwoIsInUse);
                 ParallelPort lptPortOne = Ui.Field<ParallelPort>(mainFrm, "lptPortOne");
