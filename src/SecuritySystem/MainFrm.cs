@@ -258,12 +258,13 @@ namespace SecuritySystem
             DialogResult result = loadPlanOpenFileDialog.ShowDialog();
             if (result == DialogResult.OK)
             {
-                Stream stream;
+                Stream stream = null;
                 BinaryFormatter binFormat;
                 try
                 {
                     stream = File.Open(loadPlanOpenFileDialog.FileName, FileMode.Open);
                     binFormat = new BinaryFormatter();
+                    binFormat.Binder = new PlanSerializationBinder();
                     PlanSerialization ps =
                         (PlanSerialization)binFormat.Deserialize(stream);
                     stream.Close();
@@ -294,6 +295,8 @@ namespace SecuritySystem
                 }
                 catch (Exception)
                 {
+                    if (stream != null)
+                        stream.Close();
                     MessageBox.Show("Wrong file format.", "Error",
                         MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
@@ -514,52 +517,53 @@ namespace SecuritySystem
             {
                 setFrm.ApplyNewSettings();
             }
-            if (plan != null)
+            //If LPT1 port is not in use
+            if (lptPortOne == null)
             {
-                //If LPT1 port is not in use
-                if (lptPortOne == null)
+                if (Settings.LPTOneIsInUse == true)
                 {
-                    if (Settings.LPTOneIsInUse == true)
+                    try
                     {
-                        try
-                        {
-                            lptPortOne = new ParallelPort(ParallelPort.Ports.LPT1);                            
-                            lptPortOne.Open();  
-                            lptPortOne.Mode = ParallelPort.Modes.Read;
+                        lptPortOne = new ParallelPort(ParallelPort.Ports.LPT1);                            
+                        lptPortOne.Open();  
+                        lptPortOne.Mode = ParallelPort.Modes.Read;
+                        if (plan != null)
                             plan.LPTPortOne = lptPortOne;
-                        }
-                        catch (LPTPortAlreadyInUseException) { }
                     }
+                    catch (LPTPortAlreadyInUseException) { }
                 }
-                else if (Settings.LPTOneIsInUse == false)
-                {
-                    if (lptPortOne.IsOpened)
-                        lptPortOne.Close();
-                    lptPortOne = null;
+            }
+            else if (Settings.LPTOneIsInUse == false)
+            {
+                if (lptPortOne.IsOpened)
+                    lptPortOne.Close();
+                lptPortOne = null;
+                if (plan != null)
                     plan.LPTPortOne = lptPortOne;
-                }
-                //If LPT2 port is not in use
-                if (lptPortTwo == null)
+            }
+            //If LPT2 port is not in use
+            if (lptPortTwo == null)
+            {
+                if (Settings.LPTTwoIsInUse == true)
                 {
-                    if (Settings.LPTTwoIsInUse == true)
+                    try
                     {
-                        try
-                        {
-                            lptPortTwo = new ParallelPort(ParallelPort.Ports.LPT2);
-                            lptPortTwo.Open();  
-                            lptPortTwo.Mode = ParallelPort.Modes.Read;
+                        lptPortTwo = new ParallelPort(ParallelPort.Ports.LPT2);
+                        lptPortTwo.Open();  
+                        lptPortTwo.Mode = ParallelPort.Modes.Read;
+                        if (plan != null)
                             plan.LPTPortTwo = lptPortTwo;
-                        }
-                        catch (LPTPortAlreadyInUseException) { }
                     }
+                    catch (LPTPortAlreadyInUseException) { }
                 }
-                else if (Settings.LPTTwoIsInUse == false)
-                {
-                    if (lptPortTwo.IsOpened)
-                        lptPortTwo.Close();
-                    lptPortTwo = null;
+            }
+            else if (Settings.LPTTwoIsInUse == false)
+            {
+                if (lptPortTwo.IsOpened)
+                    lptPortTwo.Close();
+                lptPortTwo = null;
+                if (plan != null)
                     plan.LPTPortTwo = lptPortTwo;
-                }
             }
         }
 

@@ -207,7 +207,7 @@ namespace SecuritySystem
         public event PinStateChangedHandler PinStateChanged
         {
             // Synchronized locks on the instance, so subscribing and unsubscribing are serialized
-            // with each other. Raising the events in the timer handler does not take this lock.
+            // with each other and with the timer handler that raises the events.
             [MethodImpl(MethodImplOptions.Synchronized)]  /* make the event "thread safe" */
             add
             {
@@ -259,12 +259,12 @@ namespace SecuritySystem
 
             CreateTheDriverFileIfTheFileDoesNotExist();
 
-            // Elapsed fires on a thread-pool thread, so handlers run off the UI thread and may
-            // overlap if a tick outlasts the interval.
+            // Elapsed fires on a thread-pool thread, so handlers run off the UI thread. A tick that
+            // outlasts the interval holds up the next one, since ticks lock on the instance.
             raiseEventsTimer.Elapsed += new System.Timers.ElapsedEventHandler(raiseEventsTimer_Elapsed);
 
-            raiseEventsTimer.Enabled = false;
             raiseEventsTimer.Start();
+            raiseEventsTimer.Enabled = false;
         }
 
         
@@ -300,12 +300,13 @@ namespace SecuritySystem
         public void Open()
         {
             // The name depends only on the port, so every instance and every process using the
-            // same LPT shares one in-use flag.
-            switch (port)
-            {
-                case Ports.LPT1: lptIsInUse = new SystemWideBoolean("GaltaRexLPT1"); break;
-                case Ports.LPT2: lptIsInUse = new SystemWideBoolean("GaltaRexLPT2"); break;
-            }
+            // same LPT shares one in-use flag. Each instance creates its flag once.
+            if (lptIsInUse == null)
+                switch (port)
+                {
+                    case Ports.LPT1: lptIsInUse = new SystemWideBoolean("GaltaRexLPT1"); break;
+                    case Ports.LPT2: lptIsInUse = new SystemWideBoolean("GaltaRexLPT2"); break;
+                }
             
             // The flag starts as true when first created, so the first Open of a port succeeds.
             // After that it reads false while the port is held.
@@ -333,13 +334,14 @@ namespace SecuritySystem
         /// </summary>
         public void Close()
         {
-            switch (port)
-            {
-                // A fresh SystemWideBoolean with the same name refers to the same named mutex and
-                // semaphore as the one created by Open.
-                case Ports.LPT1: lptIsInUse = new SystemWideBoolean("GaltaRexLPT1"); break;
-                case Ports.LPT2: lptIsInUse = new SystemWideBoolean("GaltaRexLPT2"); break;
-            }
+            if (lptIsInUse == null)
+                switch (port)
+                {
+                    // A SystemWideBoolean with the same name refers to the same named mutex and
+                    // semaphore as the one created by Open.
+                    case Ports.LPT1: lptIsInUse = new SystemWideBoolean("GaltaRexLPT1"); break;
+                    case Ports.LPT2: lptIsInUse = new SystemWideBoolean("GaltaRexLPT2"); break;
+                }
             
             // Only an instance that opened the port releases it. Closing an unopened instance
             // leaves another holder's claim untouched.
@@ -355,10 +357,11 @@ namespace SecuritySystem
 
 
         /// <summary>
-        /// Seeds the current readings when polling starts or the mode changes. Pins 2 to 9 are read
-        /// only in Read mode, because in Write mode the data register reflects the written byte
-        /// rather than inputs.
+        /// Seeds the readings that the next tick compares against when polling starts or the mode
+        /// changes. Pins 2 to 9 are read only in Read mode, because in Write mode the data register
+        /// reflects the written byte rather than inputs.
         /// </summary>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void InitializeCurrentPotentials()
         {
             if (Mode == Modes.Read)
@@ -378,6 +381,7 @@ namespace SecuritySystem
             currentPotentials[(int)ReadablePins.Pin12] = Pin12;
             currentPotentials[(int)ReadablePins.Pin13] = Pin13;
             currentPotentials[(int)ReadablePins.Pin15] = Pin15;
+            currentPotentials.CopyTo(previousPotentials, 0);
         }
         
         /// <summary>
@@ -1031,6 +1035,7 @@ namespace SecuritySystem
             CheckWhetherPinStateChanged();
         }
         
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void CheckWhetherPinStateChanged()
         {
             // Ticks that arrive while the port is closed are ignored, so the timer may keep
@@ -1052,8 +1057,8 @@ namespace SecuritySystem
                     currentPotentials[(int)ReadablePins.Pin08] = Pin08;
                     currentPotentials[(int)ReadablePins.Pin09] = Pin09;
 
-                    // previousPotentials starts as all Hi, the default enum value. The first tick
-                    // therefore raises events for every pin that reads Lo.
+                    // previousPotentials holds the readings seeded when polling started, so the
+                    // first tick raises events only for pins that changed since then.
                     if (previousPotentials[(int)ReadablePins.Pin02] != currentPotentials[(int)ReadablePins.Pin02])
                     {
                         if (pinStateChanged != null)

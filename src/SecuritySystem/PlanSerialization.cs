@@ -4,6 +4,8 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 #region Serializable Classes
@@ -118,6 +120,29 @@ namespace SecuritySystem
 	public class PinSerialization
 	{
 		public Pin.PCPins pcPinSerialized;
+	}
+	#endregion
+	
+	#region Plan Serialization Binder
+	/// <summary>
+	/// Binds only the types that SetData writes into a plan file, so that loading a file builds
+	/// no object of any other type.
+	/// </summary>
+	public class PlanSerializationBinder : SerializationBinder
+	{
+		private static readonly Type[] planTypes = { typeof(PlanSerialization), typeof(ProtectedObjectSerialization), typeof(PinSerialization),
+		                                             typeof(List<ProtectedObjectSerialization>), typeof(List<PinSerialization>),
+		                                             typeof(ProtectedObjectSerialization[]), typeof(PinSerialization[]),
+		                                             typeof(ProtectedObject.EventStates), typeof(ProtectedObject.ActivityStates),
+		                                             typeof(Pin.PCPins), typeof(Point), typeof(Bitmap) };
+		
+		public override Type BindToType(string assemblyName, string typeName)
+		{
+			foreach (Type planType in planTypes)
+				if (planType.FullName == typeName && planType.Assembly.GetName().Name == new AssemblyName(assemblyName).Name)
+					return planType;
+			throw new SerializationException("A plan file does not hold " + typeName + ".");
+		}
 	}
 	#endregion
 }

@@ -415,11 +415,12 @@ namespace SecuritySystem
 					enableDisableToolStripMenuItem.Text = "Disable";
 					this.ActivityState = ActivityStates.Enabled;
 					break;
-				// Disabling also clears a pending alarm.
+				// Disabling also clears a pending alarm and stops its delay.
 				case "Disable":
 					enableDisableToolStripMenuItem.Text = "Enable";
 					this.ActivityState = ActivityStates.Disabled;
 					this.SecurityState = SecurityStates.NoAlarm;
+					this.StopAlarmDelayTimer();
 					break;
 			}
 		}
@@ -448,7 +449,7 @@ namespace SecuritySystem
 
 		private void ProtectedObject_MouseHover(object sender, EventArgs e)
 		{
-			protectedObjectToolTip.SetToolTip(this, "Object name: " + this.ObjectName + "\nObject description: " + this.ObjectDescription + "\nEvent description: " + this.EventDescription + "\nLPT/Pin: " + this.CurrentPin.PCPin);
+			protectedObjectToolTip.SetToolTip(this, "Object name: " + this.ObjectName + "\nObject description: " + this.ObjectDescription + "\nEvent description: " + this.EventDescription + "\nLPT/Pin: " + this.CurrentPin?.PCPin);
 		}
 
 

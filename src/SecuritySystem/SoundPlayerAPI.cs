@@ -45,7 +45,8 @@ namespace SecuritySystem
 
         public void PlayLooping()
         {
-        	LoadStream(Resources.alarm);
+        	using (Stream stream = Resources.alarm)
+        		LoadStream(stream);
             
             if (ByteArray != null)
             {
@@ -59,6 +60,7 @@ namespace SecuritySystem
         public void Stop()
         {
             PlaySound(null, UIntPtr.Zero, (uint)(SoundFlags.SND_PURGE));
+            FreeHandle();
         }
 
         private void LoadStream(Stream stream)

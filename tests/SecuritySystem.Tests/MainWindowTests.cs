@@ -2,6 +2,8 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
@@ -23,6 +25,18 @@ namespace SecuritySystem.Tests
                 Ui.Find<ComboBox>(f, "pinComboBox").SelectedIndex = pinIndex;
                 Ui.Click(f, "OK");
             };
+        }
+
+        /// <summary>
+        /// A type that no plan holds; it notes when a file read builds one.
+        /// </summary>
+        [Serializable]
+        public class NotAPlanPart : ISerializable
+        {
+            public static bool Built;
+            public NotAPlanPart() { }
+            protected NotAPlanPart(SerializationInfo info, StreamingContext context) { Built = true; }
+            public void GetObjectData(SerializationInfo info, StreamingContext context) { }
         }
 
         [Fact]
@@ -49,6 +63,8 @@ namespace SecuritySystem.Tests
                 Assert.Equal("Plan is not loaded", Ui.Field<ToolStripStatusLabel>(mainFrm, "statusTextToolStripStatusLabel").Text);
                 Assert.False(Ui.Field<ToolStripMenuItem>(mainFrm, "startToolStripMenuItem").Enabled);
 
+                Ui.Answer(() => Ui.Menu(mainFrm, "Options", "LPT Ports Settings"), f => { Ui.Find<CheckBox>(f, "lptTwoCheckBox").Checked = true; Ui.Click(f, "OK"); });
+                Assert.True(Ui.Field<ParallelPort>(mainFrm, "lptPortTwo").IsOpened);
                 Plan plan = Ui.NewPlan(mainFrm);
                 Ui.Answer(() => Ui.Menu(mainFrm, "Options", "LPT Ports Settings"), f =>
                 {
@@ -219,6 +235,13 @@ namespace SecuritySystem.Tests
                 var seen = Ui.Answer(() => Ui.Menu(mainFrm, "File", "Load Plan"), Ui.ChooseFile(typeof(Plan).Assembly.Location), f => f.Close());
                 Assert.Equal("Error: Wrong file format.", seen[1]);
                 Assert.Throws<WrongFileTypeException>(() => new PlanSerialization().GetData(loaded));
+
+                string otherFile = Path.Combine(Path.GetTempPath(), "other.pln");
+                using (FileStream stream = File.Create(otherFile))
+                    new BinaryFormatter().Serialize(stream, new NotAPlanPart());
+                seen = Ui.Answer(() => Ui.Menu(mainFrm, "File", "Load Plan"), Ui.ChooseFile(otherFile), f => f.Close());
+                Assert.Equal("Error: Wrong file format.", seen[1]);
+                Assert.False(NotAPlanPart.Built);
             }
             finally
             {

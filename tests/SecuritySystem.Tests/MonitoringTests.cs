@@ -147,6 +147,7 @@ namespace SecuritySystem.Tests
                 ProtectedObject onLo = add(Pin.PCPins.LPT1_Pin03, ProtectedObject.EventStates.ConnectedOr0V, ProtectedObject.ActivityStates.Enabled, 0);
                 ProtectedObject disabled = add(Pin.PCPins.LPT1_Pin04, ProtectedObject.EventStates.ConnectedOr0V, ProtectedObject.ActivityStates.Disabled, 0);
                 ProtectedObject delayed = add(Pin.PCPins.LPT1_Pin05, ProtectedObject.EventStates.ConnectedOr0V, ProtectedObject.ActivityStates.Enabled, 2);
+                ProtectedObject disabledInItsDelay = add(Pin.PCPins.LPT1_Pin06, ProtectedObject.EventStates.ConnectedOr0V, ProtectedObject.ActivityStates.Enabled, 2);
 
                 Ui.Inputs("888 0");
                 Ui.Pump(500);
@@ -158,7 +159,11 @@ namespace SecuritySystem.Tests
                 Assert.Equal(ProtectedObject.SecurityStates.NoAlarm, onHi.SecurityState);
                 Assert.Equal(ProtectedObject.SecurityStates.NoAlarm, disabled.SecurityState);
                 Assert.Equal(ProtectedObject.SecurityStates.NoAlarm, delayed.SecurityState);
+                Assert.True(Ui.Pump(4000, () => Ui.Field<System.Windows.Forms.Timer>(disabledInItsDelay, "alarmDelayTimer").Enabled));
+                Ui.MarkerMenu(disabledInItsDelay, "Disable").PerformClick();
                 Assert.True(Ui.Pump(6000, () => delayed.SecurityState == ProtectedObject.SecurityStates.Alarm));
+                Ui.Pump(300);
+                Assert.Equal(ProtectedObject.SecurityStates.NoAlarm, disabledInItsDelay.SecurityState);
 
                 Ui.Inputs("888 255");
                 Assert.True(Ui.Pump(1000, () => onHi.SecurityState == ProtectedObject.SecurityStates.Alarm));

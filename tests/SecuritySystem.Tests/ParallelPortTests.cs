@@ -13,6 +13,7 @@ namespace SecuritySystem.Tests
             Ui.Inputs("633 112");
             ParallelPort port = new ParallelPort(ParallelPort.Ports.LPT2);
             ParallelPort other = new ParallelPort(ParallelPort.Ports.LPT2);
+            Assert.False(port.RaiseEvents);
             Assert.Throws<LPTPortNotOpenedException>(() => port.DataRegister);
             Assert.Throws<LPTPortNotOpenedException>(() => port.Pin10);
             port.Open();
@@ -24,6 +25,7 @@ namespace SecuritySystem.Tests
                 Assert.Throws<InappropriateDataReadWriteModeException>(() => port.DataRegister = 0);
 
                 port.Mode = ParallelPort.Modes.Write;
+                port.DataRegister = 255;
                 port.Pin03 = ParallelPort.Potentials.Lo;
                 port.Pin05 = ParallelPort.Potentials.Lo;
                 Assert.Equal(ParallelPort.Potentials.Lo, port.Pin03);
@@ -46,7 +48,7 @@ namespace SecuritySystem.Tests
         [Fact]
         public void RaiseEventsReportsAChangedInputPinOfItsOwnPort()
         {
-            Ui.Inputs("");
+            Ui.Inputs("633 112");
             ParallelPort port = new ParallelPort(ParallelPort.Ports.LPT2);
             port.Open();
             try
@@ -54,15 +56,17 @@ namespace SecuritySystem.Tests
                 port.Mode = ParallelPort.Modes.Read;
                 var changes = new List<PinStateChangedEventArgs>();
                 var bytes = new List<byte>();
-                port.PinStateChanged += (s, e) => { lock (changes) changes.Add(e); };
+                // A handler slower than the polling interval: the next ticks wait for it.
+                port.PinStateChanged += (s, e) => { lock (changes) changes.Add(e); Thread.Sleep(50); };
                 port.DataByteStateChanged += (s, e) => { lock (changes) bytes.Add(e.value); };
                 port.RaiseEvents = true;
                 Thread.Sleep(200);
                 lock (changes)
                     Assert.Empty(changes);
 
-                Ui.Inputs("632 253");
+                Ui.Inputs("632 253\n633 112");
                 Assert.True(SpinWait.SpinUntil(() => { lock (changes) return changes.Count > 0; }, 2000));
+                Thread.Sleep(100);
                 port.RaiseEvents = false;
                 Thread.Sleep(100);
                 lock (changes)
