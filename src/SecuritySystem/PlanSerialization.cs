@@ -132,7 +132,6 @@ namespace SecuritySystem
 	{
 		private static readonly Type[] planTypes = { typeof(PlanSerialization), typeof(ProtectedObjectSerialization), typeof(PinSerialization),
 		                                             typeof(List<ProtectedObjectSerialization>), typeof(List<PinSerialization>),
-		                                             typeof(ProtectedObjectSerialization[]), typeof(PinSerialization[]),
 		                                             typeof(ProtectedObject.EventStates), typeof(ProtectedObject.ActivityStates),
 		                                             typeof(Pin.PCPins), typeof(Point), typeof(Bitmap) };
 		
