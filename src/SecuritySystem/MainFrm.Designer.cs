@@ -103,7 +103,7 @@ namespace SecuritySystem
             // mainSplitContainer.Panel2
             // 
             this.mainSplitContainer.Panel2.Controls.Add(this.eventsListView);
-            this.mainSplitContainer.Panel2.Resize += new System.EventHandler(this.splitContainer1_Panel2_Resize);
+            this.mainSplitContainer.Panel2.Resize += new System.EventHandler(this.mainSplitContainer_Panel2_Resize);
             this.mainSplitContainer.Size = new System.Drawing.Size(605, 436);
             this.mainSplitContainer.SplitterDistance = 280;
             this.mainSplitContainer.TabIndex = 0;

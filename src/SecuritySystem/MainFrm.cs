@@ -128,7 +128,7 @@ namespace SecuritySystem
         /// <summary>
         /// Adjust plan window place in the center of the application.
         /// </summary>
-        private void AdjustVideoWindowPlace()
+        private void AdjustPlanWindowPlace()
         {
             if (plan != null)
             {
@@ -194,7 +194,7 @@ namespace SecuritySystem
                 try
                 {
                     plan.Image = Image.FromFile(loadPictureForThisPlanOpenFileDialog.FileName);
-                    AdjustVideoWindowPlace();
+                    AdjustPlanWindowPlace();
                 }
                 catch (Exception)
                 {
@@ -289,7 +289,7 @@ namespace SecuritySystem
                     plan.EmailTo = Settings.EmailTo;
                     mainSplitContainer.Panel1.Controls.Add(plan);
                     ps.GetData(plan);
-                    AdjustVideoWindowPlace();
+                    AdjustPlanWindowPlace();
                     EnableMenuItems();
                     savePlanFileName = loadPlanOpenFileDialog.FileName;
                 }
@@ -660,9 +660,9 @@ namespace SecuritySystem
         /// Event handler. Called by mainSplitContainer.Panel2 for Resize event.
         /// Size of the mainSplitContainer.Panel2 has been changed.
         /// </summary>
-        private void splitContainer1_Panel2_Resize(object sender, EventArgs e)
+        private void mainSplitContainer_Panel2_Resize(object sender, EventArgs e)
         {
-            AdjustVideoWindowPlace();
+            AdjustPlanWindowPlace();
         }
 
         #endregion Form Event Handlers
