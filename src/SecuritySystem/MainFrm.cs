@@ -163,8 +163,8 @@ namespace SecuritySystem
             plan.TabStop = false;
             plan.LPTPortOne = lptPortOne;
             plan.LPTPortTwo = lptPortTwo;
-            plan.SoundState =(Plan.SoundStates)(Settings.AlarmSoundOn == true? 
-                    Plan.SoundStates.On : Plan.SoundStates.Off);
+            plan.SoundState = Settings.AlarmSoundOn == true ? 
+                    Plan.SoundStates.On : Plan.SoundStates.Off;
             plan.UseLogFile = Settings.UseLogFile;
             plan.AutomaticallyScrollToAlarm = Settings.AutomaticallyScrollToAlarm;
             plan.SendAlarmNotificationByEmail = Settings.SendAlarmNotificationByEmail;
@@ -279,8 +279,8 @@ namespace SecuritySystem
                     plan.TabStop = false;
                     plan.LPTPortOne = lptPortOne;
                     plan.LPTPortTwo = lptPortTwo;
-                    plan.SoundState = (Plan.SoundStates)(Settings.AlarmSoundOn == true ?
-                        Plan.SoundStates.On : Plan.SoundStates.Off);
+                    plan.SoundState = Settings.AlarmSoundOn == true ?
+                        Plan.SoundStates.On : Plan.SoundStates.Off;
                     plan.UseLogFile = Settings.UseLogFile;
                     plan.AutomaticallyScrollToAlarm = Settings.AutomaticallyScrollToAlarm;
                     plan.SendAlarmNotificationByEmail = Settings.SendAlarmNotificationByEmail;
@@ -395,8 +395,8 @@ namespace SecuritySystem
             }
             if (plan != null)
             {
-                plan.SoundState = (Plan.SoundStates)(Settings.AlarmSoundOn == true ?
-                    Plan.SoundStates.On : Plan.SoundStates.Off);
+                plan.SoundState = Settings.AlarmSoundOn == true ?
+                    Plan.SoundStates.On : Plan.SoundStates.Off;
             }
         }
 
