@@ -421,7 +421,7 @@ namespace SecuritySystem
                         // In Write mode each Pin02 to Pin09 setter does read, modify and write
                         // through this property. The getter reads the byte last written, so the
                         // other data bits keep their values when the masked value is written back.
-                        Out32((short)port, (byte)value);
+                        Out32((short)port, value);
                     }
                     else
                     {
