@@ -68,7 +68,6 @@ namespace SecuritySystem
 			imageSerialized = plan.Image;
 
 			protectedObjectsListSerialized = new List<ProtectedObjectSerialization>();
-			protectedObjectsListSerialized.Clear();
 			foreach (ProtectedObject protectedObject in plan.ProtectedObjectsList)
 			{
 				ProtectedObjectSerialization protectedObjectSerialization = new ProtectedObjectSerialization();
@@ -86,7 +85,6 @@ namespace SecuritySystem
 			}
 
 			pinsListSerialized = new List<PinSerialization>();
-			pinsListSerialized.Clear();
 			foreach (Pin pin in plan.PinsList)
 			{
 				PinSerialization pinSerialization = new PinSerialization();
