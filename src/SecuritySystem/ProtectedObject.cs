@@ -27,21 +27,21 @@ namespace SecuritySystem
 			this.BorderStyle = BorderStyle.FixedSingle;
 			this.Cursor = Cursors.Hand;
 			this.Size = new Size(20, 20);
-			Point temporaryPoint = new Point();
+			Point location = new Point();
 			// Screen cursor to plan coordinates, less half the marker. Example: cursor x 500, plan
 			// origin x 300, width 20 gives 500 - 300 - 10 = 190.
-			temporaryPoint.X = Cursor.Position.X - plan.PointToScreen(new Point(0, 0)).X - this.Width / 2;
-			temporaryPoint.Y = Cursor.Position.Y - plan.PointToScreen(new Point(0, 0)).Y - this.Height / 2;
-			if (temporaryPoint.X < 0)
-				temporaryPoint.X = 0;
-			if (temporaryPoint.Y < 0)
-				temporaryPoint.Y = 0;
+			location.X = Cursor.Position.X - plan.PointToScreen(new Point(0, 0)).X - this.Width / 2;
+			location.Y = Cursor.Position.Y - plan.PointToScreen(new Point(0, 0)).Y - this.Height / 2;
+			if (location.X < 0)
+				location.X = 0;
+			if (location.Y < 0)
+				location.Y = 0;
 			// The upper clamps run last, so they win when the plan is smaller than the marker.
-			if (temporaryPoint.X > plan.Width - this.Width)
-				temporaryPoint.X = plan.Width - this.Width;
-			if (temporaryPoint.Y > plan.Height - this.Height)
-				temporaryPoint.Y = plan.Height - this.Height;
-			this.Location = temporaryPoint;
+			if (location.X > plan.Width - this.Width)
+				location.X = plan.Width - this.Width;
+			if (location.Y > plan.Height - this.Height)
+				location.Y = plan.Height - this.Height;
+			this.Location = location;
 			plan.Controls.Add(this);
 			this.BringToFront();
 			plan.ProtectedObjectsList.Add(this);
