@@ -82,8 +82,7 @@ namespace SecuritySystem
 			pcPins.Add(Pin.PCPins.LPT2_Pin15);
 			foreach (Pin.PCPins pcPin in pcPins)
 			{
-				Pin pin = new Pin(pcPin, this);
-				PinsList.Add(pin);
+				PinsList.Add(new Pin(pcPin, this));
 			}
 		}
 		
