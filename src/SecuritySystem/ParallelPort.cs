@@ -257,6 +257,14 @@ namespace SecuritySystem
         {
             this.port = port;
 
+            // The name depends only on the port, so every instance and every process using the
+            // same LPT shares one in-use flag, which Open and Close both use.
+            switch (port)
+            {
+                case Ports.LPT1: lptIsInUse = new SystemWideBoolean("GaltaRexLPT1"); break;
+                case Ports.LPT2: lptIsInUse = new SystemWideBoolean("GaltaRexLPT2"); break;
+            }
+
             CreateTheDriverFileIfTheFileDoesNotExist();
 
             // Elapsed fires on a thread-pool thread, so handlers run off the UI thread. A tick that
@@ -299,15 +307,6 @@ namespace SecuritySystem
         /// </summary>
         public void Open()
         {
-            // The name depends only on the port, so every instance and every process using the
-            // same LPT shares one in-use flag. Each instance creates its flag once.
-            if (lptIsInUse == null)
-                switch (port)
-                {
-                    case Ports.LPT1: lptIsInUse = new SystemWideBoolean("GaltaRexLPT1"); break;
-                    case Ports.LPT2: lptIsInUse = new SystemWideBoolean("GaltaRexLPT2"); break;
-                }
-            
             // The flag starts as true when first created, so the first Open of a port succeeds.
             // After that it reads false while the port is held.
             if (lptIsInUse.Value == false)
@@ -334,15 +333,6 @@ namespace SecuritySystem
         /// </summary>
         public void Close()
         {
-            if (lptIsInUse == null)
-                switch (port)
-                {
-                    // A SystemWideBoolean with the same name refers to the same named mutex and
-                    // semaphore as the one created by Open.
-                    case Ports.LPT1: lptIsInUse = new SystemWideBoolean("GaltaRexLPT1"); break;
-                    case Ports.LPT2: lptIsInUse = new SystemWideBoolean("GaltaRexLPT2"); break;
-                }
-            
             // Only an instance that opened the port releases it. Closing an unopened instance
             // leaves another holder's claim untouched.
             if (isOpened == true)
